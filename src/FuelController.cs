@@ -2,8 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Fuel gauge that rescales the ship's launched speed while a zone is held. Up and down drain the
-/// same fill amount, and each side stops once the gauge reads exactly zero.
+/// Fuel gauge that rescales the ship's launched speed while a zone is held: "Up" toward 1.5 times,
+/// "Down" toward half. Up and down drain the same fill amount, and each side stops once the gauge
+/// reads exactly zero.
 /// </summary>
 public class FuelController : MonoBehaviour {
 	private bool up_pressed;
@@ -26,9 +27,9 @@ public class FuelController : MonoBehaviour {
 		if (up_pressed && !empty_s_u) { //Speed Up;
 			gameObject.GetComponent<Image> ().fillAmount -= Time.deltaTime;
 			fa = gameObject.GetComponent<Image> ().fillAmount;
-			// Speed factor runs from 1 at a full gauge to 0.5 when empty, so holding "Up" slows
-			// relative to launch speed despite the label. Example: fa 0.6 gives r = 0.8.
-			r = 1 - (1 - fa) * 0.5F;
+			// Speed factor runs from 1 at a full gauge to 1.5 when empty. Example: fa 0.6 gives
+			// r = 1.2.
+			r = 1 + (1 - fa) * 0.5F;
 			if (fa == 0) {
 				empty_s_u = true;
 			}
@@ -42,8 +43,8 @@ public class FuelController : MonoBehaviour {
 		if (down_pressed && !empty_s_d) { //Speed Down;
 			gameObject.GetComponent<Image> ().fillAmount -= Time.deltaTime;
 			fa = gameObject.GetComponent<Image> ().fillAmount;
-			// Factor runs from 1 up to 1.5 as the gauge empties.
-			r = 1 + (1 - fa) * 0.5F;
+			// Factor runs from 1 down to 0.5 as the gauge empties.
+			r = 1 - (1 - fa) * 0.5F;
 			if (fa == 0) {
 				empty_s_d = true;
 			}
