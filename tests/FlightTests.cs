@@ -144,7 +144,7 @@ public class FlightTests
         Assert.True(crash.crash_sound.isPlaying && !crash.lost_signal.isPlaying);
         Assert.False(crash.pause_menu.activeSelf);
         var explosion = GameObject.FindObjectOfType<ExplosionController>().transform;
-        Assert.Equal(0.016f, explosion.position.x, 2);
+        Assert.Equal(1 / 60f, explosion.position.x, 4);
 
         World.Run(70);
         Assert.True(crash.crash_menu.activeSelf);

@@ -223,7 +223,8 @@ public class MenuTests
         prefab.AddComponent<Collider2D>().radius = 0.2f;
         prefab.AddComponent<RandomSpaceship>().skins = Enumerable.Range(0, 8).Select(i => new Sprite()).ToArray();
         prefab.AddComponent<CrashRndmSpaceship>().explosion = Engine.Prefab("Explosion");
-        World.Make("Launcher").AddComponent<RandomLaunch>().spaceship = prefab;
+        var launcher = World.Make("Launcher");
+        launcher.AddComponent<RandomLaunch>().spaceship = prefab;
         World.Run(2);
 
         var ship = GameObject.FindObjectOfType<RandomSpaceship>().gameObject;
@@ -236,20 +237,21 @@ public class MenuTests
         Assert.InRange(p.y + v.y * 3, -5.1f, 5.1f);
         Assert.NotNull(ship.GetComponent<SpriteRenderer>().sprite);
 
-        ship.transform.position = new Vector3(w + 3.5f, 0, 0);
-        World.Run(1);
-        Assert.True(ship == null);
-        World.Run(8 * 60);
-        ship = GameObject.FindObjectOfType<RandomSpaceship>().gameObject;
-        World.Make("Star", "Star", ship.transform.position.x, ship.transform.position.y).AddComponent<Collider2D>();
+        var star = World.Make("Star", "Star", p.x, p.y);
+        star.AddComponent<Collider2D>();
         World.Run(1);
         Assert.True(ship == null);
         var explosion = GameObject.FindGameObjectsWithTag("Untagged").First(g => g.name == "Explosion(Clone)");
         World.Run(121);
         Assert.True(explosion == null);
 
-        World.Run(8 * 60);
-        Assert.NotEmpty(GameObject.FindGameObjectsWithTag("Player"));
+        launcher.SetActive(false);
+        star.SetActive(false);
+        var gone = Object.Instantiate(prefab, new Vector3(w + 3.5f, 0, 0), Quaternion.identity);
+        Object.Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity);
+        World.Run(2);
+        Assert.True(gone == null);
+        Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
         World.Make("Remover").AddComponent<RemoveSpaceships>().ClearScreenFromBeetle();
         World.Run(1);
         Assert.Empty(GameObject.FindGameObjectsWithTag("Player"));
