@@ -56,9 +56,8 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = seconds * Time.timeScale;
             time += Time.deltaTime;
-            var live = Live().ToList();
-            Wake(live);
-            foreach (var c in Live().ToList().Where(c => !c.started))
+            Wake(Live());
+            foreach (var c in Live().Where(c => !c.started).ToList())
             {
                 c.started = true;
                 if (Call(c, "Start", null) is IEnumerator e) StartCoroutine((MonoBehaviour)c, e);
