@@ -80,7 +80,13 @@ namespace UnityEngine
 
         internal static IEnumerable<Component> Live()
         {
-            return scene.Where(g => g.activeSelf && !g.dying).SelectMany(g => g.components).Where(c => !c.dying);
+            return scene.SelectMany(g => g.components).Where(Alive);
+        }
+
+        /// <summary>Not being destroyed, on an active object that is not being destroyed.</summary>
+        static bool Alive(Component c)
+        {
+            return !c.dying && !c.gameObject.dying && c.gameObject.activeSelf;
         }
 
         internal static void Wake(IEnumerable<Component> components)
@@ -93,7 +99,7 @@ namespace UnityEngine
         static void Each(string method)
         {
             foreach (var c in Live().Where(c => c.started).ToList())
-                if (!c.dying && !c.gameObject.dying && c.gameObject.activeSelf) Call(c, method, null);
+                if (Alive(c)) Call(c, method, null);
         }
 
         internal static object Call(Component c, string method, object arg)
@@ -157,9 +163,10 @@ namespace UnityEngine
         /// <summary>A press goes to the front (lowest z) object whose collider holds the mouse; the release to that same object.</summary>
         static void Mouse()
         {
-            if (Input.mouseDown && Camera.main != null)
+            var cam = Camera.main;
+            if (Input.mouseDown && cam != null)
             {
-                Vector3 p = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                Vector3 p = cam.ScreenToWorldPoint(Input.mousePosition);
                 mouseTarget = Live().OfType<Collider2D>().Where(c => c.Holds(p, 0))
                     .OrderBy(c => c.transform.position.z).FirstOrDefault()?.gameObject;
                 if (mouseTarget != null) Send(mouseTarget, "OnMouseDown", null);
