@@ -31,13 +31,17 @@ public class AdsController : MonoBehaviour {
         // Nothing happens if no video is loaded yet.
         if (Advertisement.IsReady("rewardedVideo"))
         {
-            Advertisement.Show("rewardedVideo");
+            Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = result =>
+            {
+                // Only a video watched to the end unlocks; a skipped or failed one leaves all as it was.
+                if (result != ShowResult.Finished) return;
 
-            // The unlock is saved under the level index, so it survives restarts.
-            PlayerPrefs.SetInt(Application.loadedLevel.ToString(), 1);
-            purple_way.SetActive(true);
-            red_way.SetActive(true);
-            gameObject.SetActive(false);
+                // The unlock is saved under the level index, so it survives restarts.
+                PlayerPrefs.SetInt(Application.loadedLevel.ToString(), 1);
+                purple_way.SetActive(true);
+                red_way.SetActive(true);
+                gameObject.SetActive(false);
+            } });
 
           
 

@@ -180,22 +180,22 @@ public class Crash : MonoBehaviour
 	IEnumerator DisplayMenu()
     {
         // Raises alpha in steps of 0.1 every 0.1 s, about 11 steps over about 1.1 s.
-        float i = 0f;
-        while (i <= 1f)
+        int i = 0;
+        while (i <= 10)
         {
             //fade in
             if (finish_menu.activeSelf)
             {
                 CanvasGroup menu = finish_menu.GetComponent<CanvasGroup>();
-                menu.alpha = i;
+                menu.alpha = i / 10f;
             }
             if (crash_menu.activeSelf)
             {
                 CanvasGroup menu = crash_menu.GetComponent<CanvasGroup>();
-                menu.alpha = i;
+                menu.alpha = i / 10f;
             }
             yield return new WaitForSeconds(0.1f);
-            i += 0.1f;
+            i++;
         }
         //quit
         yield break;

@@ -36,6 +36,7 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll(); Input.Clear();
             Application.quitRequested = false; Application.openedURL = null;
             Advertisements.Advertisement.isLoaded = true; Advertisements.Advertisement.shown.Clear();
+            Advertisements.Advertisement.result = Advertisements.ShowResult.Finished;
             scenes = sceneNames; builder = sceneBuilder;
             Application.loadedLevel = level;
             builder?.Invoke(level);

@@ -30,8 +30,14 @@ public class MenuTests
         Assert.False(ways.purple.activeSelf);
 
         Advertisement.isLoaded = true;
+        Advertisement.result = ShowResult.Skipped;
         button.ShowAds();
-        Assert.Equal(new[] { "rewardedVideo" }, Advertisement.shown);
+        Assert.Equal(0, PlayerPrefs.GetInt("5"));
+        Assert.True(!ways.purple.activeSelf && button.gameObject.activeSelf);
+
+        Advertisement.result = ShowResult.Finished;
+        button.ShowAds();
+        Assert.Equal(new[] { "rewardedVideo", "rewardedVideo" }, Advertisement.shown);
         Assert.Equal(1, PlayerPrefs.GetInt("5"));
         Assert.True(ways.purple.activeSelf && ways.red.activeSelf && !button.gameObject.activeSelf);
 
