@@ -35,19 +35,19 @@ public class CustomFinder : MonoBehaviour {
     /// </summary>
     private Vector3 NumOfGifts()
     {
-        Vector3 necessity = new Vector3();
+        Vector3 gifts = new Vector3();
         string level;
         for (int i = 1; i <= 30; ++i)
         {
             level = i.ToString();
             if (PlayerPrefs.GetInt("BlueWay"+level) == 1)
-                necessity.x++;
+                gifts.x++;
             if (PlayerPrefs.GetInt("PurpleWay"+ level) == 1)
-                necessity.y++;
+                gifts.y++;
             if (PlayerPrefs.GetInt("RedWay"+ level) == 1)
-                necessity.z++;
+                gifts.z++;
         }
-        return necessity;
+        return gifts;
         
         
         

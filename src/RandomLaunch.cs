@@ -4,7 +4,7 @@ public class RandomLaunch : MonoBehaviour {
 	private Camera cam;
 	public GameObject spaceship;
 	private Vector3 inst_pos;
-	private Vector3 mouse_pos;
+	private Vector3 world_space;
 	private float waiting_time;
 	private float current_time;
 	// Use this for initialization
@@ -12,7 +12,7 @@ public class RandomLaunch : MonoBehaviour {
 		cam = Camera.main;
 		// Bottom left screen corner in world space. With a camera centred at the origin, negating
 		// it gives the top right corner.
-		mouse_pos = cam.ScreenToWorldPoint (new Vector2 (0, 0));
+		world_space = cam.ScreenToWorldPoint (new Vector2 (0, 0));
 	}
 	
 	// Update is called once per frame
@@ -26,16 +26,16 @@ public class RandomLaunch : MonoBehaviour {
 			float rndm = Random.Range (1, 5);
 			if (rndm == 1) {
 				// Sides 1 to 4 spawn 1 to 2 units beyond the left, top, right and bottom edges.
-				inst_pos = new Vector3 (Random.Range (mouse_pos.x - 2, mouse_pos.x - 1), Random.Range (mouse_pos.y, mouse_pos.y * -1), -1.5F);
+				inst_pos = new Vector3 (Random.Range (world_space.x - 2, world_space.x - 1), Random.Range (world_space.y, world_space.y * -1), -1.5F);
 			}
 			if (rndm == 2) {
-				inst_pos = new Vector3 (Random.Range (mouse_pos.x, mouse_pos.x * -1), Random.Range (mouse_pos.y * -1 + 1, mouse_pos.y * -1 + 2), -1.5F);
+				inst_pos = new Vector3 (Random.Range (world_space.x, world_space.x * -1), Random.Range (world_space.y * -1 + 1, world_space.y * -1 + 2), -1.5F);
 			}
 			if (rndm == 3) {
-				inst_pos = new Vector3 (Random.Range (mouse_pos.x * -1 + 1, mouse_pos.x * -1 + 2), Random.Range (mouse_pos.y, mouse_pos.y * -1), -1.5F);
+				inst_pos = new Vector3 (Random.Range (world_space.x * -1 + 1, world_space.x * -1 + 2), Random.Range (world_space.y, world_space.y * -1), -1.5F);
 			}
 			if (rndm == 4) {
-				inst_pos = new Vector3 (Random.Range (mouse_pos.x, mouse_pos.x * -1), Random.Range (mouse_pos.y - 2, mouse_pos.y - 1), -1.5F);
+				inst_pos = new Vector3 (Random.Range (world_space.x, world_space.x * -1), Random.Range (world_space.y - 2, world_space.y - 1), -1.5F);
 			}
 			Instantiate (spaceship, inst_pos, Quaternion.identity);
 		}

@@ -33,8 +33,8 @@ public class SpaceshipController : MonoBehaviour {
 	}
 
 	private Vector2 SpaceshipVelocity () {
-		Vector2 vector2 = ResultantForce ();
-		return new Vector2 (spaceship.velocity.x + vector2.x, spaceship.velocity.y + vector2.y);
+		Vector2 force = ResultantForce ();
+		return new Vector2 (spaceship.velocity.x + force.x, spaceship.velocity.y + force.y);
 	}
 
 	/// <summary>
@@ -53,14 +53,14 @@ public class SpaceshipController : MonoBehaviour {
 		return result;
 	}
 
-	private Vector2 ResultantVector (Vector2 planet_pos1, Vector2 planet_pos2, float G) {
+	private Vector2 ResultantVector (Vector2 total, Vector2 body_pos, float G) {
 		// The accumulator still equals the ship position only on the first call, so no base is
 		// added.
-		if (planet_pos1.x == spaceship.position.x && planet_pos1.y == spaceship.position.y) {
-			float tan = (spaceship.position.y - planet_pos2.y) / (spaceship.position.x - planet_pos2.x);
+		if (total.x == spaceship.position.x && total.y == spaceship.position.y) {
+			float tan = (spaceship.position.y - body_pos.y) / (spaceship.position.x - body_pos.x);
 			float alpha = Mathf.Atan (tan);
-			float x = spaceship.position.x - planet_pos2.x;
-			float y = spaceship.position.y - planet_pos2.y;
+			float x = spaceship.position.x - body_pos.x;
+			float y = spaceship.position.y - body_pos.y;
 			float r = Mathf.Sqrt (x * x + y * y);
 			// Force falls with the fourth power of distance. The sign from -x corrects the
 			// direction Atan loses, so the pull points toward the body. Example: G 1 and r 2 give
@@ -69,14 +69,14 @@ public class SpaceshipController : MonoBehaviour {
 			return new Vector2 (forse * Mathf.Cos (alpha), forse * Mathf.Sin (alpha));
 		}
 		else {
-			float tan = (spaceship.position.y - planet_pos2.y) / (spaceship.position.x - planet_pos2.x);
+			float tan = (spaceship.position.y - body_pos.y) / (spaceship.position.x - body_pos.x);
 			float alpha = Mathf.Atan (tan);
-			float x = spaceship.position.x - planet_pos2.x;
-			float y = spaceship.position.y - planet_pos2.y;
+			float x = spaceship.position.x - body_pos.x;
+			float y = spaceship.position.y - body_pos.y;
 			float r = Mathf.Sqrt (x * x + y * y);
 			float forse = G / (r * r* r* r) * znak (-x);
 			// Adds this force to the total gathered so far.
-			x = planet_pos1.x; y = planet_pos1.y;
+			x = total.x; y = total.y;
 			return new Vector2 (forse * Mathf.Cos (alpha) + x, forse * Mathf.Sin (alpha) + y);
 		}
 	}
