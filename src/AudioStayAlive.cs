@@ -8,14 +8,14 @@ public class AudioStayAlive : MonoBehaviour {
     /// Static, so it keeps its value across scene loads; the first copy sets it and later copies
     /// destroy themselves.
     /// </summary>
-    public static bool muze;
+    public static bool music_started;
     void Start()
     {
-        if (muze == false)
+        if (music_started == false)
         {
 
             gameObject.GetComponent<AudioSource>().Play();
-            muze = true;
+            music_started = true;
 
         }
         else

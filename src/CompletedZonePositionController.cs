@@ -7,7 +7,7 @@ using UnityEngine;
 public class CompletedZonePositionController : MonoBehaviour {
 
     #region Private Fields
-    private Transform targer_planet_transform;
+    private Transform target_planet_transform;
     private bool finished = false;
     private Color ships_alpha;
     private float timer;
@@ -23,7 +23,7 @@ public class CompletedZonePositionController : MonoBehaviour {
     #region Unity Methods
     // Use this for initialization
     void Start () {
-        targer_planet_transform = target_planet.GetComponent<Transform>();
+        target_planet_transform = target_planet.GetComponent<Transform>();
         ships_alpha = ship.GetComponent<SpriteRenderer>().color;
 
     }
@@ -32,7 +32,7 @@ public class CompletedZonePositionController : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         //finishing zone is moving
-        gameObject.transform.position = targer_planet_transform.position;
+        gameObject.transform.position = target_planet_transform.position;
         //After player is completed
         if (finished == true)
         {

@@ -65,8 +65,8 @@ public class SpaceshipController : MonoBehaviour {
 			// Force falls with the fourth power of distance. The sign from -x corrects the
 			// direction Atan loses, so the pull points toward the body. Example: G 1 and r 2 give
 			// 1/16.
-			float forse = G / (r * r* r* r) * znak (-x);
-			return new Vector2 (forse * Mathf.Cos (alpha), forse * Mathf.Sin (alpha));
+			float force = G / (r * r* r* r) * znak (-x);
+			return new Vector2 (force * Mathf.Cos (alpha), force * Mathf.Sin (alpha));
 		}
 		else {
 			float tan = (spaceship.position.y - body_pos.y) / (spaceship.position.x - body_pos.x);
@@ -74,10 +74,10 @@ public class SpaceshipController : MonoBehaviour {
 			float x = spaceship.position.x - body_pos.x;
 			float y = spaceship.position.y - body_pos.y;
 			float r = Mathf.Sqrt (x * x + y * y);
-			float forse = G / (r * r* r* r) * znak (-x);
+			float force = G / (r * r* r* r) * znak (-x);
 			// Adds this force to the total gathered so far.
 			x = total.x; y = total.y;
-			return new Vector2 (forse * Mathf.Cos (alpha) + x, forse * Mathf.Sin (alpha) + y);
+			return new Vector2 (force * Mathf.Cos (alpha) + x, force * Mathf.Sin (alpha) + y);
 		}
 	}
 

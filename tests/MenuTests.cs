@@ -188,7 +188,7 @@ public class MenuTests
     [Fact]
     public void MutingIsSavedAndOneMusicPlayerSurvivesSceneLoads()
     {
-        AudioStayAlive.muze = false;
+        AudioStayAlive.music_started = false;
         World.New(0, MusicScene);
         var finder = SkinScreen();
         World.Run(1);
