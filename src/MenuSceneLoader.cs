@@ -17,7 +17,7 @@ public class MenuSceneLoader : MonoBehaviour
 		// If we don't already have a reference to the instance...
 		if (m_Go == null) {
 			// ... instantiate it.
-			m_Go = (GameObject)Instantiate (menuUI);
+			m_Go = Instantiate (menuUI);
 		}
 
 	}

@@ -31,7 +31,7 @@ public class NitroAnimation : MonoBehaviour {
 		// Leaves a coloured trail particle every 0.2 seconds, each lasting 1 second.
 		if (time_track > 0.2F) {
 			time_track = 0;
-			current_particle = (GameObject)Instantiate (track_particle, gameObject.transform.position, Quaternion.identity);
+			current_particle = Instantiate (track_particle, gameObject.transform.position, Quaternion.identity);
 			current_particle.GetComponent<Light> ().color = target_particle_color;
 			Destroy (current_particle, 1F);
 		}

@@ -76,8 +76,7 @@ public class SpaceshipController : MonoBehaviour {
 			float r = Mathf.Sqrt (x * x + y * y);
 			float force = G / (r * r* r* r) * znak (-x);
 			// Adds this force to the total gathered so far.
-			x = total.x; y = total.y;
-			return new Vector2 (force * Mathf.Cos (alpha) + x, force * Mathf.Sin (alpha) + y);
+			return new Vector2 (force * Mathf.Cos (alpha) + total.x, force * Mathf.Sin (alpha) + total.y);
 		}
 	}
 
